@@ -32,9 +32,8 @@ public class LevelTimer_System : MonoBehaviour {
 				this.directionalLight.GetComponent<Light> ().intensity -= factor_ForIntensity;
 			}
 			directionalLight.transform.Rotate(Time.deltaTime / dividingFactor,0,0);
-			// Exact float equality on the pitch, so the peak flag is set only if a frame lands on
-			// exactly 90.
-			if (this.directionalLight.transform.eulerAngles.x == 90) {
+			// The peak flag is set once the pitch has reached 90.
+			if (this.directionalLight.transform.eulerAngles.x >= 90) {
 				toggle_sunlight = true;
 			}
 		}
