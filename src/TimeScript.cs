@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 
 using UnityEngine.UI;
-using System.Collections;
 
 
 public class TimeScript : MonoBehaviour {
@@ -48,7 +47,7 @@ public class TimeScript : MonoBehaviour {
 			
 			seconds	 =  TimerVal % 60;
 			if (!Stop) {
-				TimerText.text = string.Format ("{0:00}:{1:00}", minutes, seconds).ToString();
+				TimerText.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 			}
 			
 		} else {
